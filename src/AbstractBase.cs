@@ -1,0 +1,6 @@
+/// <summary>
+/// Marker base class with no members.
+/// </summary>
+public abstract class AbstractBase
+{
+}
