@@ -146,6 +146,21 @@ internal sealed class DirectoryMonitorService : ServiceBase, ISynchronizeInvoke,
 		}
 	}
 
+	bool EventDispatcher.MessageReceived(EventMessage message, DirectoryMonitorItem item, bool writeLog)
+	{
+		return this.HandleEvent(message, item, writeLog);
+	}
+
+	void EventDispatcher.MessageReceived(SoundPlayer sound, bool looping)
+	{
+		this.HandleSoundPlayed(sound, looping);
+	}
+
+	void EventDispatcher.ProcessStarting(ProcessStartInfo startInfo, bool showWindow)
+	{
+		this.StartHidden(startInfo, showWindow);
+	}
+
 	public void HandleSoundPlayed(SoundPlayer soundPlayer, bool value)
 	{
 	}

@@ -111,6 +111,7 @@ public sealed partial class MainForm : Form, EventDispatcher
 	public MainForm()
 	{
 		InitializeComponent();
+		context = new ConfigSyncGate(SyroNor.Utils.DirectoryMonitor.Properties.Settings.Default.UpdateServerUrl);
 
 		// we need to be able to catch exceptions from ListView events etc.
 		Application.ThreadException += ApplicationThreadException;
@@ -422,24 +423,24 @@ public sealed partial class MainForm : Form, EventDispatcher
 		{
 			if (context != null)
 			{
-				if (context.IsServiceActive())
+				if (context.IsChecking())
 				{
-					context.CloseConnection();
+					context.StopChecking();
 
 					// Pumps messages until the connection has closed, so the context is never
 					// reconfigured while still active. This blocks if the service never stops.
-					while (context.IsServiceActive())
+					while (context.IsChecking())
 					{
 						Application.DoEvents();
 					}
 				}
 
-				context.ConfigureContext(true, false, TimeSpan.FromMilliseconds(Config.GetAutoUpdateIntervalMs()));
+				context.StartChecking(true, false, TimeSpan.FromMilliseconds(Config.GetAutoUpdateIntervalMs()));
 			}
 		}
-		else if ((context != null) && context.IsServiceActive())
+		else if ((context != null) && context.IsChecking())
 		{
-			context.CloseConnection();
+			context.StopChecking();
 		}
 
 		if (Config.IsPollEnabled())
@@ -644,7 +645,7 @@ public sealed partial class MainForm : Form, EventDispatcher
 		{
 			if (context != null)
 			{
-				context.CloseConnection();
+				context.StopChecking();
 			}
 
 			SetStartWithWindows(true);

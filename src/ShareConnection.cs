@@ -59,7 +59,7 @@ internal sealed class ShareConnection : IDisposable
     /// <param name="domainName">The domain of the login user</param>
     /// <param name="password">The login password</param>
     /// <returns>True if succeeded, otherwise false</returns>
-    public bool Connect(string remoteUNC, string username, string domainName, string password)
+    public bool ConnectToShare(string remoteUNC, string username, string domainName, string password)
     {
         try
         {

@@ -126,6 +126,11 @@ internal static partial class StringResources
 					StringResources.AppendCodePoints(nameBuilder, -686623734 + seed ^ offset);
 					StringResources.AppendCodePoints(nameBuilder, (653706238 ^ seed) + offset);
 					Stream stream = assembly.GetManifestResourceStream(nameBuilder.ToString());
+					// Without the encoded resource, each id shows as its number.
+					if (stream == null)
+					{
+						return id.ToString();
+					}
 					int skip = 1;
 					StackTrace trace = new StackTrace(skip, false);
 					StringResources.state ^= -25639507 - seed ^ offset | skip;

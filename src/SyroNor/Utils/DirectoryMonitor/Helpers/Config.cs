@@ -211,9 +211,8 @@ namespace SyroNor.Utils.DirectoryMonitor.Helpers
             {
                 Settings.Default.BalloonTimeoutSeconds = balloonTipTimeout;
                 LogManager.GetLogger().Info("User enabled balloon tips.");
-                // This throws a NullReferenceException when the SoundSentry key does not exist
-                // under the current user.
-                Registry.CurrentUser.OpenSubKey("Control Panel\\Accessibility\\SoundSentry", true).SetValue("WindowsEffect", 1);
+                // The SoundSentry key is created when the current user does not have it yet.
+                Registry.CurrentUser.CreateSubKey("Control Panel\\Accessibility\\SoundSentry").SetValue("WindowsEffect", 1);
             }
             else
             {
