@@ -17,12 +17,15 @@ public class DialogTests
             TestSupport.Field<CheckBox>(dialog, "chkBackupLog").Checked = false;
             TestSupport.Field<NumericUpDown>(dialog, "numMaxLogSize").Value = 250;
             TestSupport.Field<TextBox>(dialog, "txtExcludePatterns").Text = "*.bak";
+            TestSupport.Field<CheckBox>(dialog, "chkBalloon").Checked = true;
+            TestSupport.Field<NumericUpDown>(dialog, "numBalloonTimeout").Value = 3;
             TestSupport.Call(TestSupport.Field<Button>(dialog, "btnOk"), "OnClick", EventArgs.Empty);
         }
 
         Assert.False(Config.IsBackupLogEnabled());
         Assert.Equal(250, Config.GetMaxLogSize());
         Assert.Equal(new[] { "*.bak" }, Config.GetExcludePatterns());
+        Assert.Equal(3000, Config.GetBalloonTimeoutMs());
 
         using (var dialog = new SettingsDialog())
         {
