@@ -23,9 +23,10 @@ public class MonitoringTests
             File.AppendAllText(file, "two");
             TestSupport.WaitForText(Config.BackupLogPath, "Modified event");
             // Mono's watcher reports a rename as a deletion and a creation, so the rename reaches
-            // the item's handler from its own watcher here.
+            // the item's handler from its own watcher here, through the service's lock as the
+            // watcher's events do, so it never writes the log at the same time as they do.
             File.Move(file, Path.Combine(folder, "renamed.txt"));
-            TestSupport.Call(item, "FileRenamed", TestSupport.Field<FileSystemWatcher>(item, "fileSystemWatcher"), new RenamedEventArgs(WatcherChangeTypes.Renamed, folder, "renamed.txt", "report.txt"));
+            service.Invoke(new System.Action(() => TestSupport.Call(item, "FileRenamed", TestSupport.Field<FileSystemWatcher>(item, "fileSystemWatcher"), new RenamedEventArgs(WatcherChangeTypes.Renamed, folder, "renamed.txt", "report.txt"))), null);
             File.Delete(Path.Combine(folder, "renamed.txt"));
             string log = TestSupport.WaitForText(Config.BackupLogPath, "Deleted event");
 
