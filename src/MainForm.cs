@@ -419,7 +419,7 @@ public sealed partial class MainForm : Form, EventDispatcher
 	/// </summary>
 	private void WatchSetup()
 	{
-		if (Config.IsUpdateCheckDisabled())
+		if (!Config.IsUpdateCheckDisabled())
 		{
 			if (context != null)
 			{

@@ -280,7 +280,7 @@ public sealed class MonitorItemEditor : Form
             }
             else
             {
-               this._monitorItem.EditItem(Owner, directoryPathTextbox.Text.Trim(), monitorType, executeApplicationTextbox.Text.Trim(), executeApplicationParametersTextbox.Text.Trim(), includeSubdirectoriesCheckbox.Checked, includeEventUserCheckbox.Checked, string.Empty, executeSilentCheckbox.Checked, executeNoLogCheckbox.Checked, (short)executeDelay.Value, soundFileTextbox.Text, LoopSoundCheckBox.Checked, (executeUsernameTextbox.Enabled) ? executeUsernameTextbox.Text : string.Empty, (executePasswordTextbox.Enabled) ? executePasswordTextbox.Text : string.Empty);
+               this._monitorItem.EditItem(Owner, directoryPathTextbox.Text.Trim(), monitorType, executeApplicationTextbox.Text.Trim(), executeApplicationParametersTextbox.Text.Trim(), includeSubdirectoriesCheckbox.Checked, includeEventUserCheckbox.Checked, this._monitorItem.LogFileName, executeSilentCheckbox.Checked, executeNoLogCheckbox.Checked, (short)executeDelay.Value, soundFileTextbox.Text, LoopSoundCheckBox.Checked, (executeUsernameTextbox.Enabled) ? executeUsernameTextbox.Text : string.Empty, (executePasswordTextbox.Enabled) ? executePasswordTextbox.Text : string.Empty);
             }
          }
       }

@@ -176,7 +176,7 @@ public sealed class ThumbnailToolBar : IDisposable
     {
         // Reads the stored flag bits rather than the enabled field, so the result follows whatever
         // SetFlags last wrote.
-        return ((GetFlags() & ThumbButtonFlags.Hidden) == 0);
+        return ((GetFlags() & ThumbButtonFlags.Disabled) == 0);
     }
 
     /// <summary>
@@ -188,38 +188,6 @@ public sealed class ThumbnailToolBar : IDisposable
         if (enabled != value)
         {
             enabled = value;
-            if (value == true)
-            {
-                SetFlags(GetFlags() & ~ThumbButtonFlags.Hidden);
-            }
-            else
-            {
-                SetFlags(GetFlags() | ThumbButtonFlags.Hidden);
-            }
-            UpdateButtons();
-        }
-    }
-
-    #endregion
-
-    #region Visible
-
-    /// <summary>
-    /// Gets a value indicating whether this button is visible.
-    /// </summary>
-    public bool IsVisible()
-    {
-        return ((GetFlags() & ThumbButtonFlags.Disabled) == 0);
-    }
-
-    /// <summary>
-    /// Sets a value indicating whether this button is visible.
-    /// </summary>
-    public void SetVisible(bool value)
-    {
-        if (value != visible)
-        {
-            visible = value;
             if (value == true)
             {
                 SetFlags(GetFlags() & ~ThumbButtonFlags.Disabled);
@@ -234,14 +202,46 @@ public sealed class ThumbnailToolBar : IDisposable
 
     #endregion
 
+    #region Visible
+
+    /// <summary>
+    /// Gets a value indicating whether this button is visible.
+    /// </summary>
+    public bool IsVisible()
+    {
+        return ((GetFlags() & ThumbButtonFlags.Hidden) == 0);
+    }
+
+    /// <summary>
+    /// Sets a value indicating whether this button is visible.
+    /// </summary>
+    public void SetVisible(bool value)
+    {
+        if (value != visible)
+        {
+            visible = value;
+            if (value == true)
+            {
+                SetFlags(GetFlags() & ~ThumbButtonFlags.Hidden);
+            }
+            else
+            {
+                SetFlags(GetFlags() | ThumbButtonFlags.Hidden);
+            }
+            UpdateButtons();
+        }
+    }
+
+    #endregion
+
     #region Interactive
 
     /// <summary>
-    /// Gets a value indicating whether the dismiss-on-click flag is cleared.
+    /// Gets a value indicating whether the dismiss-on-click flag is set.
     /// </summary>
     public bool IsInteractive()
     {
-        return ((GetFlags() & ThumbButtonFlags.DismissOnClick) == 0);
+        return ((GetFlags() & ThumbButtonFlags.DismissOnClick) != 0);
     }
 
     /// <summary>
@@ -340,20 +340,22 @@ public sealed class ThumbnailToolBar : IDisposable
 
     internal void RaiseClicked(ThumbnailWindow window)
     {
-        // Nothing is raised without subscribers or without a window.
-        if (clicked != null && window != null)
+        // Nothing is raised without subscribers or without a window. The handlers are read once,
+        // so a handler removed on another thread meanwhile cannot leave a null to invoke.
+        EventHandler<WindowEventArgs> handler = clicked;
+        if (handler != null && window != null)
         {
             // A window handle takes precedence over the control. The return keeps one click from
             // firing the handlers twice.
             if (window.GetWindowHandle() != IntPtr.Zero)
             {
-                clicked(this, new WindowEventArgs(window.GetWindowHandle(), this));
+                handler(this, new WindowEventArgs(window.GetWindowHandle(), this));
                 return;
             }
 
             if (window.GetWindowsControl() != null)
             {
-                clicked(this, new WindowEventArgs(window.GetWindowsControl(), this));
+                handler(this, new WindowEventArgs(window.GetWindowsControl(), this));
             }
         }
     }

@@ -524,7 +524,7 @@ public sealed class SettingsDialog : System.Windows.Forms.Form
                                         {
                                             this.chkPoll.Checked = false;
                                         }
-                                        if (Config.IsUpdateCheckDisabled())
+                                        if (!Config.IsUpdateCheckDisabled())
                                         {
                                             this.chkAutoUpdate.Checked = true;
                                             this.numAutoUpdateInterval.Value = (decimal)(Config.GetAutoUpdateIntervalMs() / 1000 / 60 / 60);

@@ -11,9 +11,11 @@ public class DialogTests
     public void SettingsDialogStoresOptionsOnOkAndNothingOnCancel()
     {
         TestSupport.ResetAndMakeFolder();
+        Settings.Default.AutoUpdateHours = 24;
         using (var dialog = new SettingsDialog())
         {
             TestSupport.Call(dialog, "OnLoad", EventArgs.Empty);
+            Assert.True(TestSupport.Field<CheckBox>(dialog, "chkAutoUpdate").Checked);
             TestSupport.Field<CheckBox>(dialog, "chkBackupLog").Checked = false;
             TestSupport.Field<NumericUpDown>(dialog, "numMaxLogSize").Value = 250;
             TestSupport.Field<TextBox>(dialog, "txtExcludePatterns").Text = "*.bak";
@@ -26,6 +28,7 @@ public class DialogTests
         Assert.Equal(250, Config.GetMaxLogSize());
         Assert.Equal(new[] { "*.bak" }, Config.GetExcludePatterns());
         Assert.Equal(3000, Config.GetBalloonTimeoutMs());
+        Assert.Equal(24 * 3600 * 1000, Config.GetAutoUpdateIntervalMs());
 
         using (var dialog = new SettingsDialog())
         {
@@ -58,6 +61,7 @@ public class DialogTests
         Assert.Equal(folder, item.DirectoryPath);
         Assert.Equal(DirectoryMonitorTypes.NewFile | DirectoryMonitorTypes.Deleted, item.EventTypes);
         Assert.False(item.IncludeSubdirectories);
+        string logFileName = item.GenerateSpecificLogFileName(Config.AppDataDirectory);
         Assert.Equal("touch", item.ExecuteApplication);
         Assert.Equal("{path}.seen", item.ExecuteApplicationParameters);
 
@@ -75,5 +79,6 @@ public class DialogTests
 
         Assert.Equal(other, item.DirectoryPath);
         Assert.Equal(DirectoryMonitorTypes.Deleted, item.EventTypes);
+        Assert.Equal(logFileName, item.LogFileName);
     }
 }

@@ -59,8 +59,16 @@ public class HelperClassTests
 
             Assert.False(button.IsEnabled());
             Assert.True(button.IsVisible());
-            Assert.False(button.IsInteractive());
+            Assert.True(button.IsInteractive());
+            Assert.Equal(ThumbButtonFlags.Disabled | ThumbButtonFlags.DismissOnClick, button.ToNativeButton().dwFlags);
             Assert.Equal(ThumbButtonMask.FLAGS | ThumbButtonMask.TOOLTIP, button.ToNativeButton().dwMask);
+
+            button.SetEnabled(true);
+            button.SetVisible(false);
+
+            Assert.True(button.IsEnabled());
+            Assert.False(button.IsVisible());
+            Assert.Equal(ThumbButtonFlags.Hidden | ThumbButtonFlags.DismissOnClick, button.ToNativeButton().dwFlags);
         }
     }
 

@@ -34,6 +34,21 @@ public class UpdateCheckTests
         Assert.Null(release);
     }
 
+    [Fact]
+    public void MainWindowStartsTheCheckWhenAnIntervalIsSet()
+    {
+        TestSupport.ResetAndMakeFolder();
+        SyroNor.Utils.DirectoryMonitor.Properties.Settings.Default.AutoUpdateHours = 24;
+        using (var form = new MainForm())
+        {
+            var gate = TestSupport.Field<ConfigSyncGate>(form, "context");
+            TestSupport.Call(form, "WatchSetup");
+
+            Assert.True(gate.IsChecking());
+            gate.StopChecking();
+        }
+    }
+
     /// <summary>
     /// Runs one check of installed version 1.0.0 against a server on this machine that answers
     /// the body once, or against a port where nothing listens when the body is null.

@@ -507,7 +507,7 @@ namespace SyroNor.Utils.DirectoryMonitor.Helpers
 
         public static bool IsUpdateCheckDisabled()
         {
-            return false;
+            return GetAutoUpdateIntervalMs() <= 0;
         }
 
         public static int GetBalloonTimeoutMs()
