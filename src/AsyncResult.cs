@@ -58,6 +58,11 @@ internal sealed class AsyncResult : IAsyncResult
 		result = value;
 	}
 
+	public Exception GetException()
+	{
+		return exception;
+	}
+
 	public void SetException(Exception value)
 	{
 		exception = value;

@@ -58,7 +58,7 @@ public sealed class ConfigSyncGate : IDisposable
     {
         Application.EnableVisualStyles();
         SetImage(null);
-        this.clientXmlPath = null;
+        this.clientXmlPath = clientXmlPath;
         SetAlwaysShowLog(alwaysShowLog);
         // logForm must exist before ShowLogIfEnabled, which reads its Width.
         logForm = new LogForm();
@@ -269,10 +269,18 @@ public sealed class ConfigSyncGate : IDisposable
 
         HttpWebRequest request = WebRequest.Create(queryString) as HttpWebRequest;
 
-        // The response is disposed only to release the connection. Its body is never read.
-        using (WebResponse response = request.GetResponse())
+        // The response is disposed only to release the connection. Its body is never read. An
+        // unreachable server or an error status drops this report; it runs on its own thread,
+        // where the exception would otherwise end the program.
+        try
         {
-            response.Close();
+            using (WebResponse response = request.GetResponse())
+            {
+                response.Close();
+            }
+        }
+        catch (WebException)
+        {
         }
     }
 

@@ -254,6 +254,12 @@ internal sealed class DirectoryMonitorService : ServiceBase, ISynchronizeInvoke,
 		{
 			result.AsyncWaitHandle.WaitOne();
 		}
+		// What the delegate threw reaches the caller here, as it would from Invoke.
+		Exception stored = ((AsyncResult) result).GetException();
+		if (stored != null)
+		{
+			throw stored;
+		}
 		return result.AsyncState;
 	}
 

@@ -34,7 +34,7 @@ internal sealed class ShareConnection : IDisposable
     }
 
     /// <summary>
-    /// Kept from Connect so Disconnect names the same share; empty until Connect is called.
+    /// Kept from a successful Connect so Disconnect names the same share; empty until then.
     /// </summary>
     string remoteName = string.Empty;
 
@@ -65,8 +65,6 @@ internal sealed class ShareConnection : IDisposable
         {
             ShareUseInfo useinfo = new ShareUseInfo();
 
-            this.remoteName = remoteUNC;
-
             useinfo.RemoteName = remoteUNC;
             useinfo.UserName = username;
             useinfo.DomainName = domainName;
@@ -85,7 +83,10 @@ internal sealed class ShareConnection : IDisposable
                 out paramError);
 
             // Failures come back as a nonzero status and give false; only exceptions from the call
-            // itself reach the catch.
+            // itself reach the catch. A share that failed, for example one already connected by
+            // someone else, is not kept, so Dispose never deletes a connection it did not make.
+            if (returncode == (uint)0)
+                this.remoteName = remoteUNC;
             return (returncode == (uint)0);
         }
         catch

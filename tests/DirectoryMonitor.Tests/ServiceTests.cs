@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using SyroNor.Utils.DirectoryMonitor.Core;
 using SyroNor.Utils.DirectoryMonitor.Helpers;
@@ -37,6 +38,10 @@ public class ServiceTests
             Assert.Equal(42, service.EndInvoke(pending));
             Assert.True(pending.IsCompleted);
             Assert.Equal("done", service.Invoke(new Func<string>(() => "done"), null));
+
+            IAsyncResult failing = service.BeginInvoke(new Func<int>(() => { throw new InvalidOperationException("failed"); }), null);
+            var thrown = Assert.Throws<TargetInvocationException>(() => service.EndInvoke(failing));
+            Assert.IsType<InvalidOperationException>(thrown.InnerException);
         }
     }
 }

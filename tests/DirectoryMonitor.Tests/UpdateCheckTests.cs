@@ -49,17 +49,32 @@ public class UpdateCheckTests
         }
     }
 
+    [Fact]
+    public void UsageReportToAServerThatIsNotThereIsDropped()
+    {
+        using (var gate = new ConfigSyncGate(FreeLocalUrl()))
+        {
+            gate.reportUri = new Uri(FreeLocalUrl());
+            TestSupport.Call(gate, "SendReport", gate.CreateUpdateConfig());
+        }
+    }
+
+    private static string FreeLocalUrl()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint) probe.LocalEndpoint).Port;
+        probe.Stop();
+        return "http://localhost:" + port + "/release.xml";
+    }
+
     /// <summary>
     /// Runs one check of installed version 1.0.0 against a server on this machine that answers
     /// the body once, or against a port where nothing listens when the body is null.
     /// </summary>
     private static bool Check(string body, out ReleaseInfo release)
     {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint) probe.LocalEndpoint).Port;
-        probe.Stop();
-        string url = "http://localhost:" + port + "/release.xml";
+        string url = FreeLocalUrl();
         string client = Path.GetTempFileName();
         File.WriteAllText(client, "<client version=\"1.0.0\"/>");
 
@@ -67,7 +82,7 @@ public class UpdateCheckTests
         {
             if (body != null)
             {
-                listener.Prefixes.Add("http://localhost:" + port + "/");
+                listener.Prefixes.Add(url.Replace("release.xml", string.Empty));
                 listener.Start();
                 new Thread(() =>
                 {
