@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Xml.Serialization;
 using SyroNor.Utils.DirectoryMonitor.Core;
 using SyroNor.Utils.DirectoryMonitor.Helpers;
 using SyroNor.Utils.DirectoryMonitor.Properties;
@@ -98,6 +99,34 @@ public class MonitoringTests
         Assert.True(loaded.ExecuteNoLog);
         Assert.Equal(5, loaded.ExecuteDelay);
         Assert.Equal(folder, Config.LoadDirectoryItems().Single().DirectoryPath);
+    }
+
+    [Fact]
+    public void ListsOfFoldersAndEventsReadBackOneElementEach()
+    {
+        string first = TestSupport.ResetAndMakeFolder();
+        string second = TestSupport.ResetAndMakeFolder();
+        var folders = new List<DirectoryMonitorItem> { new DirectoryMonitorItem(null, first, DirectoryMonitorTypes.Deleted, logFileName: "first.log"), new DirectoryMonitorItem(null, second, DirectoryMonitorTypes.Renamed, "notify") };
+        var events = new List<EventMessage> { new EventMessage { DirectoryPath = first, EventType = DirectoryMonitorTypes.NewFile, FullPath = Path.Combine(first, "a.txt"), User = "ann" }, new EventMessage { DirectoryPath = second, EventType = DirectoryMonitorTypes.Deleted, FullPath = Path.Combine(second, "b.txt") } };
+
+        List<DirectoryMonitorItem> readFolders = RoundTrip(folders);
+        List<EventMessage> readEvents = RoundTrip(events);
+
+        Assert.Equal(new[] { first, second }, readFolders.Select(f => f.DirectoryPath));
+        Assert.Equal(new[] { DirectoryMonitorTypes.Deleted, DirectoryMonitorTypes.Renamed }, readFolders.Select(f => f.EventTypes).ToArray());
+        Assert.Equal("first.log", readFolders[0].LogFileName);
+        Assert.Equal("notify", readFolders[1].ExecuteApplication);
+        Assert.Equal(new[] { "a.txt", "b.txt" }, readEvents.Select(e => e.FileName));
+        Assert.Equal(new[] { "ann", string.Empty }, readEvents.Select(e => e.User));
+        Assert.Equal(string.Empty, new EventMessage().ToString());
+    }
+
+    private static List<T> RoundTrip<T>(List<T> list)
+    {
+        var serializer = new XmlSerializer(typeof(List<T>));
+        var text = new StringWriter();
+        serializer.Serialize(text, list);
+        return (List<T>) serializer.Deserialize(new StringReader(text.ToString()));
     }
 
     [Fact]

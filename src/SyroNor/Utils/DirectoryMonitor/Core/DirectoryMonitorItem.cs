@@ -799,7 +799,9 @@ namespace SyroNor.Utils.DirectoryMonitor.Core {
           this.LogFileName = reader[Labels.LogItemAttribute];
         }
 
-        while (reader.Read()) {
+        // Only this item's own element is read, so the items after it in a list keep their settings.
+        int depth = reader.Depth;
+        while (reader.Read() && reader.Depth > depth) {
           if (reader.NodeType == XmlNodeType.Element) {
             if (reader.LocalName == Labels.Properties) {
               this.IncludeSubdirectories = Convert.ToBoolean(reader[Labels.IncludeSubdirectoriesItemAttribute], CultureInfo.InvariantCulture);
@@ -846,6 +848,9 @@ namespace SyroNor.Utils.DirectoryMonitor.Core {
               }
             }
           }
+        }
+        if (reader.NodeType == XmlNodeType.EndElement && reader.Depth == depth) {
+          reader.Read();
         }
 
         this.SetupMonitoring(null, true);

@@ -87,8 +87,12 @@ namespace SyroNor.Utils.DirectoryMonitor.Core
             catch (NotSupportedException)
             {
             }
-            // Reached only when a NotSupportedException is thrown while building the text; the
-            // caller then gets an empty string instead of an exception.
+            catch (ArgumentException)
+            {
+            }
+            // Reached only when a NotSupportedException, or an ArgumentException for an empty or
+            // invalid FullPath, is thrown while building the text; the caller then gets an empty
+            // string instead of an exception.
             return string.Empty;
         }
 
@@ -118,6 +122,8 @@ namespace SyroNor.Utils.DirectoryMonitor.Core
                 {
                     User = reader["user"];
                 }
+                // Moves past this element, so the content after it is read next.
+                reader.Skip();
             }
         }
 

@@ -447,13 +447,13 @@ namespace SyroNor.Utils.DirectoryMonitor.Helpers
                     IntegrityChecker.ChangeServiceStartType(controller, ServiceStartMode.Automatic);
                     if (start)
                     {
-                        // A paused service must be resumed with Continue, because calling Start on
-                        // it throws.
+                        // A paused service must be resumed with Continue, and only a stopped one is
+                        // started, because calling Start on a paused or running service throws.
                         if (controller.Status == ServiceControllerStatus.Paused)
                         {
                             controller.Continue();
                         }
-                        else
+                        else if (controller.Status == ServiceControllerStatus.Stopped)
                         {
                             controller.Start();
                         }
