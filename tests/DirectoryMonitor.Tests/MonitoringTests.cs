@@ -119,6 +119,7 @@ public class MonitoringTests
         Assert.Equal(new[] { "a.txt", "b.txt" }, readEvents.Select(e => e.FileName));
         Assert.Equal(new[] { "ann", string.Empty }, readEvents.Select(e => e.User));
         Assert.Equal(string.Empty, new EventMessage().ToString());
+        folders.Concat(readFolders).ToList().ForEach(f => f.Dispose());
     }
 
     private static List<T> RoundTrip<T>(List<T> list)
