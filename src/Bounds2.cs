@@ -85,7 +85,7 @@ public struct Bounds2
     public override bool Equals(object obj)
     {
         // Null and non-Bounds2 objects compare unequal, so the unbox cast below cannot fail.
-        if (((object)obj == null) || !(obj is Bounds2))
+        if ((obj == null) || !(obj is Bounds2))
         {
             return false;
         }

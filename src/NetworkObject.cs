@@ -78,7 +78,7 @@ public struct NetworkObject
     {
       // Going through operator == keeps Equals and == in agreement, and the type test above means
       // the unboxing cast cannot throw.
-      return ((NetworkObject)this == (NetworkObject)obj);
+      return (this == (NetworkObject)obj);
     }
   }
 

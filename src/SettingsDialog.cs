@@ -509,7 +509,7 @@ public sealed class SettingsDialog : System.Windows.Forms.Form
                                         if (Config.IsBalloonEnabled())
                                         {
                                             this.chkBalloon.Checked = true;
-                                            this.numBalloonTimeout.Value = (decimal)(Config.GetBalloonTimeoutMs() / 1000);
+                                            this.numBalloonTimeout.Value = Config.GetBalloonTimeoutMs() / 1000;
                                         }
                                         else
                                         {
@@ -518,7 +518,7 @@ public sealed class SettingsDialog : System.Windows.Forms.Form
                                         if (Config.IsPollEnabled())
                                         {
                                             this.chkPoll.Checked = true;
-                                            this.numPollInterval.Value = (decimal)(Config.GetPollIntervalMs() / 1000);
+                                            this.numPollInterval.Value = Config.GetPollIntervalMs() / 1000;
                                         }
                                         else
                                         {
@@ -527,7 +527,7 @@ public sealed class SettingsDialog : System.Windows.Forms.Form
                                         if (!Config.IsUpdateCheckDisabled())
                                         {
                                             this.chkAutoUpdate.Checked = true;
-                                            this.numAutoUpdateInterval.Value = (decimal)(Config.GetAutoUpdateIntervalMs() / 1000 / 60 / 60);
+                                            this.numAutoUpdateInterval.Value = Config.GetAutoUpdateIntervalMs() / 1000 / 60 / 60;
                                         }
                                         else
                                         {
@@ -545,7 +545,7 @@ public sealed class SettingsDialog : System.Windows.Forms.Form
                                         this.txtIncludePatterns.Text = Config.GetIncludePatternsText();
                                         this.chkDirectoryLogFiles.Checked = Config.IsDirectorySpecificLogFiles();
                                         this.chkFullLinks.Checked = Config.IsUseFullLinks();
-                                        this.numMaxLogSize.Value = (decimal)Config.GetMaxLogSize();
+                                        this.numMaxLogSize.Value = Config.GetMaxLogSize();
                                         this.chkFlashTrayIcon.Checked = Config.IsFlashTrayIconEnabled();
                                         this.toolTip1.Active = Config.IsToolTipsEnabled();
                                         this.chkAutoUpdate.Enabled = false;

@@ -85,9 +85,9 @@ internal sealed class ShareConnection : IDisposable
             // Failures come back as a nonzero status and give false; only exceptions from the call
             // itself reach the catch. A share that failed, for example one already connected by
             // someone else, is not kept, so Dispose never deletes a connection it did not make.
-            if (returncode == (uint)0)
+            if (returncode == 0)
                 this.remoteName = remoteUNC;
-            return (returncode == (uint)0);
+            return (returncode == 0);
         }
         catch
         {
@@ -114,7 +114,7 @@ internal sealed class ShareConnection : IDisposable
             // Force level 2 closes the connection even while files on it are still open.
             uint returncode = NetUseDel(null, remoteName, 2);
 
-            return (returncode == (uint)0);
+            return (returncode == 0);
         }
         catch
         {
