@@ -80,11 +80,11 @@ public sealed class ConfigSyncGate : IDisposable
         // while a check is running is still seen by the next wait.
         quitEvent = new EventWaitHandle(false, EventResetMode.AutoReset);
         this.serverPath = serverPath;
-        logForm.dao(StringResources.GetResourceString(-1661644855) + this.serverPath);
+        logForm.AppendLine(StringResources.GetResourceString(-1661644855) + this.serverPath);
         if (clientXmlPath != null)
         {
             this.clientXmlPath = clientXmlPath;
-            logForm.dao(StringResources.GetResourceString(-1661644823) + this.clientXmlPath);
+            logForm.AppendLine(StringResources.GetResourceString(-1661644823) + this.clientXmlPath);
         }
 
     }
@@ -215,7 +215,7 @@ public sealed class ConfigSyncGate : IDisposable
         forceCheck = checkImmediately;
         this.forceBeforeTime = forceBeforeTime;
         checkInterval = interval;
-        logForm.dao(StringResources.GetResourceString(-1661644875));
+        logForm.AppendLine(StringResources.GetResourceString(-1661644875));
         // RunWorkerAsync throws InvalidOperationException if a check loop is already running.
         // IsChecking reports that state.
         worker.RunWorkerAsync();
@@ -246,11 +246,11 @@ public sealed class ConfigSyncGate : IDisposable
             return;
 
         // skip if less than one week had elapsed
-        if (DateTime.Now - source.zx() < new TimeSpan(7, 0, 0, 0))
+        if (DateTime.Now - source.GetLastReportTime() < new TimeSpan(7, 0, 0, 0))
             return;
 
         // set last time checked to current time
-        source.zz();
+        source.SaveLastReportTime();
 
         // do tracking in seperate thread
         Thread usageTrackerThread = new Thread(new ParameterizedThreadStart(SendReport));
@@ -292,7 +292,7 @@ public sealed class ConfigSyncGate : IDisposable
         LogMessage(StringResources.GetResourceString(-1661645220));
 
         UpdateCheckRequest request = new UpdateCheckRequest(serverPath, source);
-        release = request.hcz();
+        release = request.GetRelease();
 
         if (release == null)
         {
@@ -302,23 +302,23 @@ public sealed class ConfigSyncGate : IDisposable
 
         LogMessage(StringResources.GetResourceString(-1661645302));
 
-        source.aaa();
-        // This plain string match against source.zr() runs before the numeric comparison, so "1.2"
-        // and "1.2.0" do not count as equal here.
-        if (release.Version.Equals(source.zr()))
+        source.SaveLastCheckTime();
+        // This plain string match against source.GetSkippedVersion() runs before the numeric
+        // comparison, so "1.2" and "1.2.0" do not count as equal here.
+        if (release.Version.Equals(source.GetSkippedVersion()))
         {
-            LogMessage(StringResources.GetResourceString(-1661645103) + source.zr() + StringResources.GetResourceString(-1661645156));
+            LogMessage(StringResources.GetResourceString(-1661645103) + source.GetSkippedVersion() + StringResources.GetResourceString(-1661645156));
             return false;
         }
 
-        Version installedVersion = new Version(source.zl());
+        Version installedVersion = new Version(source.GetInstalledVersion());
         // System.Version compares each part as a number, so "1.10" is newer than "1.9". Parts that
         // are left out count as lower, so "1.2" is older than "1.2.0". A string that is not two to
         // four numeric parts makes the constructor throw.
         Version serverVersion = new Version(release.Version);
         if (serverVersion <= installedVersion)
         {
-            LogMessage(StringResources.GetResourceString(-1661645180) + source.zl() + StringResources.GetResourceString(-1661645156));
+            LogMessage(StringResources.GetResourceString(-1661645180) + source.GetInstalledVersion() + StringResources.GetResourceString(-1661645156));
             return false;
         }
         return true;
@@ -346,7 +346,7 @@ public sealed class ConfigSyncGate : IDisposable
         if (result == DialogResult.No)
         {
             ReportSource source = new ReportSource(clientXmlPath);
-            source.aab(release.Version);
+            source.SaveSkippedVersion(release.Version);
             return;
         }
 
@@ -364,7 +364,7 @@ public sealed class ConfigSyncGate : IDisposable
         if (logForm.InvokeRequired) // Check to see if on different thread
             worker.ReportProgress(0, message); // raise event on main thread
         else
-            logForm.dao(message);
+            logForm.AppendLine(message);
     }
 
     private void Worker_DoWork(object sender, DoWorkEventArgs args)
@@ -406,7 +406,7 @@ public sealed class ConfigSyncGate : IDisposable
                 bool skipCheck = false;
                 if (useInterval)
                 {
-                    TimeSpan elapsed = DateTime.Now - source.zp();
+                    TimeSpan elapsed = DateTime.Now - source.GetLastCheckTime();
                     // For example, with a 24 h interval and a last check 20 h ago, this pass is
                     // skipped and the log shows 1440 minutes.
                     if (elapsed < checkInterval)
@@ -424,14 +424,14 @@ public sealed class ConfigSyncGate : IDisposable
 
                 if (!skipCheck)
                 {
-                    if (!source.zn())
+                    if (!source.IsCheckEnabled())
                     {
                         LogMessage(StringResources.GetResourceString(-1661648399));
                     }
                     else
                     {
-                        // If source.zt() is true, the loop ends after this pass.
-                        keepRunning = !source.zt();
+                        // If source.IsCheckOnce() is true, the loop ends after this pass.
+                        keepRunning = !source.IsCheckOnce();
 
                         // Do anonymous tracking if enabled
                         SendUsageReport(source);
@@ -441,7 +441,7 @@ public sealed class ConfigSyncGate : IDisposable
 
                         if (updateFound)
                         {
-                            LogMessage(StringResources.GetResourceString(-1661648496) + source.zl() + StringResources.GetResourceString(-1661648462) + release.Version);
+                            LogMessage(StringResources.GetResourceString(-1661648496) + source.GetInstalledVersion() + StringResources.GetResourceString(-1661648462) + release.Version);
                             // The prompt has to run on the UI thread. ReportProgress does not
                             // wait, so this loop goes on to its wait while the dialog is open.
                             worker.ReportProgress(1, release); // run on main thread
@@ -497,7 +497,7 @@ public sealed class ConfigSyncGate : IDisposable
     private void ShowLogIfEnabled()
     {
         ReportSource source = new ReportSource(clientXmlPath);
-        if (source.zv() || GetAlwaysShowLog())
+        if (source.IsLogShown() || GetAlwaysShowLog())
         {
             // Places the log at the top-right of the primary screen. For example, a 1920 px wide
             // screen and a 400 px form give x = 1520.

@@ -38,7 +38,7 @@ public sealed class ReportSource
     /// <summary>
     /// The installed version.
     /// </summary>
-    public string zl()
+    public string GetInstalledVersion()
     {
         return Read("version", Application.ProductVersion);
     }
@@ -46,7 +46,7 @@ public sealed class ReportSource
     /// <summary>
     /// Whether update checks run at all.
     /// </summary>
-    public bool zn()
+    public bool IsCheckEnabled()
     {
         return bool.Parse(Read("checkenabled", bool.TrueString));
     }
@@ -54,7 +54,7 @@ public sealed class ReportSource
     /// <summary>
     /// When the last update check ran.
     /// </summary>
-    public DateTime zp()
+    public DateTime GetLastCheckTime()
     {
         return ReadTime("lastcheck");
     }
@@ -62,7 +62,7 @@ public sealed class ReportSource
     /// <summary>
     /// The release the user chose to skip.
     /// </summary>
-    public string zr()
+    public string GetSkippedVersion()
     {
         return Read("skippedversion", string.Empty);
     }
@@ -70,7 +70,7 @@ public sealed class ReportSource
     /// <summary>
     /// Whether the check runs once only.
     /// </summary>
-    public bool zt()
+    public bool IsCheckOnce()
     {
         return bool.Parse(Read("checkonce", bool.FalseString));
     }
@@ -78,7 +78,7 @@ public sealed class ReportSource
     /// <summary>
     /// Whether the check's log window is shown.
     /// </summary>
-    public bool zv()
+    public bool IsLogShown()
     {
         return bool.Parse(Read("showlog", bool.FalseString));
     }
@@ -86,22 +86,22 @@ public sealed class ReportSource
     /// <summary>
     /// When the last usage report was sent.
     /// </summary>
-    public DateTime zx()
+    public DateTime GetLastReportTime()
     {
         return ReadTime("lastreport");
     }
 
-    public void zz()
+    public void SaveLastReportTime()
     {
         Write("lastreport", XmlConvert.ToString(DateTime.Now, XmlDateTimeSerializationMode.RoundtripKind));
     }
 
-    public void aaa()
+    public void SaveLastCheckTime()
     {
         Write("lastcheck", XmlConvert.ToString(DateTime.Now, XmlDateTimeSerializationMode.RoundtripKind));
     }
 
-    public void aab(string version)
+    public void SaveSkippedVersion(string version)
     {
         Write("skippedversion", version);
     }

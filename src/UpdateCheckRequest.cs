@@ -36,7 +36,7 @@ public sealed class UpdateCheckRequest
     /// The offered release, or null when the server cannot be reached or its answer is not a
     /// release with a version.
     /// </summary>
-    public ReleaseInfo hcz()
+    public ReleaseInfo GetRelease()
     {
         try
         {
@@ -81,7 +81,7 @@ public sealed class SystemInfoCollector
 
     public void Collect()
     {
-        query = "version=" + Uri.EscapeDataString(source.zl())
+        query = "version=" + Uri.EscapeDataString(source.GetInstalledVersion())
             + "&os=" + Uri.EscapeDataString(Environment.OSVersion.VersionString)
             + "&clr=" + Uri.EscapeDataString(Environment.Version.ToString());
     }

@@ -19,7 +19,7 @@ public sealed class LogForm : Form
     /// <summary>
     /// Appends one line to the log.
     /// </summary>
-    public void dao(string line)
+    public void AppendLine(string line)
     {
         logText.AppendText(line + System.Environment.NewLine);
     }
