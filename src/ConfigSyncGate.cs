@@ -69,8 +69,7 @@ public sealed class ConfigSyncGate : IDisposable
         {
             // Runs on the thread that started the worker. Code 0 carries a log message and code 1
             // a release to prompt for. Any other code is ignored.
-            int progress = args.ProgressPercentage;
-            switch (progress)
+            switch (args.ProgressPercentage)
             {
                 case 0: LogMessage(args.UserState.ToString()); break;
                 case 1: ShowUpdatePrompt(args.UserState as ReleaseInfo); break;
@@ -83,7 +82,6 @@ public sealed class ConfigSyncGate : IDisposable
         logForm.AppendLine(StringResources.GetResourceString(-1661644855) + this.serverPath);
         if (clientXmlPath != null)
         {
-            this.clientXmlPath = clientXmlPath;
             logForm.AppendLine(StringResources.GetResourceString(-1661644823) + this.clientXmlPath);
         }
 
@@ -329,8 +327,7 @@ public sealed class ConfigSyncGate : IDisposable
     /// </summary>
     public ReportSource CreateUpdateConfig()
     {
-        ReportSource source = new ReportSource(clientXmlPath);
-        return source;
+        return new ReportSource(clientXmlPath);
     }
 
     public void ShowUpdatePrompt(ReleaseInfo release)
@@ -501,8 +498,7 @@ public sealed class ConfigSyncGate : IDisposable
         {
             // Places the log at the top-right of the primary screen. For example, a 1920 px wide
             // screen and a 400 px form give x = 1520.
-            Point location = new Point(Screen.PrimaryScreen.Bounds.Width - logForm.Width, 0);
-            logForm.Location = location;
+            logForm.Location = new Point(Screen.PrimaryScreen.Bounds.Width - logForm.Width, 0);
             logForm.Show();
         }
     }
