@@ -25,7 +25,6 @@ internal sealed class DirectoryMonitorService : ServiceBase, ISynchronizeInvoke,
 	public DirectoryMonitorService()
 	{
 		this.InitializeComponent();
-		AppDomain currentDomain = AppDomain.CurrentDomain;
 		// The handler is created once and shared, so each service instance adds the same delegate.
 		// It logs the error and ends the process with code 1.
 		if (DirectoryMonitorService.unhandledExceptionHandler == null)
@@ -36,7 +35,7 @@ internal sealed class DirectoryMonitorService : ServiceBase, ISynchronizeInvoke,
 				Environment.Exit(1);
 			};
 		}
-		currentDomain.UnhandledException += DirectoryMonitorService.unhandledExceptionHandler;
+		AppDomain.CurrentDomain.UnhandledException += DirectoryMonitorService.unhandledExceptionHandler;
 	}
 
 	protected override void OnStart(string[] args)
@@ -61,7 +60,7 @@ internal sealed class DirectoryMonitorService : ServiceBase, ISynchronizeInvoke,
 			LogManager.GetLogger().ErrorException(StringResources.GetResourceString(-1661635385), exception);
 			throw;
 		}
-		LogManager.GetLogger().Info<string, string>(StringResources.GetResourceString(-1661635360), Assembly.GetExecutingAssembly().GetName().Version.ToString(), (IntPtr.Size == 8) ? StringResources.GetResourceString(-1661644366) : StringResources.GetResourceString(-1661644408));
+		LogManager.GetLogger().Info(StringResources.GetResourceString(-1661635360), Assembly.GetExecutingAssembly().GetName().Version.ToString(), (IntPtr.Size == 8) ? StringResources.GetResourceString(-1661644366) : StringResources.GetResourceString(-1661644408));
 	}
 
 	protected override void OnStop()
@@ -123,12 +122,12 @@ internal sealed class DirectoryMonitorService : ServiceBase, ISynchronizeInvoke,
 		return string.Format(CultureInfo.InvariantCulture, StringResources.GetResourceString(-1661634576), Program.GetAssemblyTitle(), WindowsIdentity.GetCurrent().Name.Split(new char[]
 		{
 			'\\'
-		}).Last<string>());
+		}).Last());
 	}
 
 	internal static ServiceController FindService()
 	{
-		return ServiceController.GetServices().FirstOrDefault((ServiceController c) => c.ServiceName.Equals(DirectoryMonitorService.GetServiceDisplayName(), StringComparison.OrdinalIgnoreCase));
+		return ServiceController.GetServices().FirstOrDefault(c => c.ServiceName.Equals(DirectoryMonitorService.GetServiceDisplayName(), StringComparison.OrdinalIgnoreCase));
 	}
 
 	private void SetMonitoring(bool enabled)
@@ -141,7 +140,7 @@ internal sealed class DirectoryMonitorService : ServiceBase, ISynchronizeInvoke,
 				// IsAvailable.
 				current.EditItem(this, current);
 			}
-			LogManager.GetLogger().Debug<string, string>(StringResources.GetResourceString(-1661634592), enabled ? StringResources.GetResourceString(-1661634675) : StringResources.GetResourceString(-1661634659), current.DirectoryPath);
+			LogManager.GetLogger().Debug(StringResources.GetResourceString(-1661634592), enabled ? StringResources.GetResourceString(-1661634675) : StringResources.GetResourceString(-1661634659), current.DirectoryPath);
 			current.IsAvailable = enabled;
 		}
 	}
@@ -161,11 +160,11 @@ internal sealed class DirectoryMonitorService : ServiceBase, ISynchronizeInvoke,
 		this.StartHidden(startInfo, showWindow);
 	}
 
-	public void HandleSoundPlayed(SoundPlayer soundPlayer, bool value)
+	public void HandleSoundPlayed(SoundPlayer soundPlayer, bool looping)
 	{
 	}
 
-	public void StartHidden(ProcessStartInfo startInfo, bool value)
+	public void StartHidden(ProcessStartInfo startInfo, bool showWindow)
 	{
 		if (startInfo != null)
 		{
@@ -189,7 +188,6 @@ internal sealed class DirectoryMonitorService : ServiceBase, ISynchronizeInvoke,
 	/// </summary>
 	public bool HandleEvent(EventMessage eventMessage, DirectoryMonitorItem directoryMonitorItem, bool writeLog)
 	{
-		bool result;
 		try
 		{
 			string text = eventMessage.ToString();
@@ -209,19 +207,16 @@ internal sealed class DirectoryMonitorService : ServiceBase, ISynchronizeInvoke,
 						Config.WriteLogFile(Config.GetAppDataPath(directoryMonitorItem.LogFileName), text, true);
 					}
 					LogManager.GetLogger().Debug(StringResources.GetResourceString(-1661644592), eventMessage.FullPath);
-					result = true;
-					return result;
+					return true;
 				}
 			}
 		}
 		catch (Exception exception)
 		{
 			LogManager.GetLogger().ErrorException(StringResources.GetResourceString(-1661634638), exception);
-			result = false;
-			return result;
+			return false;
 		}
-		result = directoryMonitorItem.ExecuteNoLog;
-		return result;
+		return directoryMonitorItem.ExecuteNoLog;
 	}
 
 	/// <summary>
@@ -265,18 +260,10 @@ internal sealed class DirectoryMonitorService : ServiceBase, ISynchronizeInvoke,
 
 	public object Invoke(Delegate method, object[] args)
 	{
-		object obj;
-		Monitor.Enter(obj = this.syncRoot);
-		object result;
-		try
+		lock (this.syncRoot)
 		{
-			result = method.DynamicInvoke(args);
+			return method.DynamicInvoke(args);
 		}
-		finally
-		{
-			Monitor.Exit(obj);
-		}
-		return result;
 	}
 
 	/// <summary>
