@@ -28,26 +28,26 @@ public sealed class FileDialogControl : DialogControl
 	/// </summary>
 	public void AddChangedHandler(EventHandler handler)
 	{
-		EventHandler eventHandler;
-		EventHandler eventHandler2;
+		EventHandler previous;
+		EventHandler updated;
 		do
 		{
-			eventHandler = this.changedHandler;
-			eventHandler2 = (EventHandler)Delegate.Combine(eventHandler, handler);
+			previous = this.changedHandler;
+			updated = (EventHandler)Delegate.Combine(previous, handler);
 		}
-		while (Interlocked.CompareExchange<EventHandler>(ref this.changedHandler, eventHandler2, eventHandler) != eventHandler);
+		while (Interlocked.CompareExchange(ref this.changedHandler, updated, previous) != previous);
 	}
 
 	public void RemoveChangedHandler(EventHandler handler)
 	{
-		EventHandler eventHandler;
-		EventHandler eventHandler2;
+		EventHandler previous;
+		EventHandler updated;
 		do
 		{
-			eventHandler = this.changedHandler;
-			eventHandler2 = (EventHandler)Delegate.Remove(eventHandler, handler);
+			previous = this.changedHandler;
+			updated = (EventHandler)Delegate.Remove(previous, handler);
 		}
-		while (Interlocked.CompareExchange<EventHandler>(ref this.changedHandler, eventHandler2, eventHandler) != eventHandler);
+		while (Interlocked.CompareExchange(ref this.changedHandler, updated, previous) != previous);
 	}
 
 	/// <summary>

@@ -85,8 +85,8 @@ public sealed class ItemSelector : DialogControl, IInteropCommon
       do
       {
          eventHandler = handler;
-         EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler, value);
-         handler = System.Threading.Interlocked.CompareExchange(ref this._selectedIndexChanged, value2, eventHandler);
+         EventHandler combined = (EventHandler)Delegate.Combine(eventHandler, value);
+         handler = System.Threading.Interlocked.CompareExchange(ref this._selectedIndexChanged, combined, eventHandler);
       } while (handler != eventHandler);
    }
 

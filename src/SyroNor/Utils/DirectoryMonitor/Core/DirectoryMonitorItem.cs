@@ -769,10 +769,10 @@ namespace SyroNor.Utils.DirectoryMonitor.Core {
       using (ICryptoTransform decryptor = rijndael.CreateDecryptor(key.GetBytes(32), key.GetBytes(16))) {
         using (MemoryStream ms = new MemoryStream(data)) {
           using (CryptoStream cs = new CryptoStream(ms, decryptor, CryptoStreamMode.Read)) {
-            byte[] text2 = new byte[data.Length];
-            int decryptedByteCount = cs.Read(text2, 0, text2.Length);
+            byte[] decrypted = new byte[data.Length];
+            int decryptedByteCount = cs.Read(decrypted, 0, decrypted.Length);
 
-            return Encoding.Unicode.GetString(text2, 0, decryptedByteCount);
+            return Encoding.Unicode.GetString(decrypted, 0, decryptedByteCount);
           }
         }
       }
