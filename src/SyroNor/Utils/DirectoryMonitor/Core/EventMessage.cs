@@ -133,12 +133,12 @@ namespace SyroNor.Utils.DirectoryMonitor.Core
             {
                 // Every "${" sequence is stripped from the paths before writing, so a path that
                 // contains it does not round-trip unchanged.
-                writer.WriteAttributeString("directorypath", DirectoryPath.Replace(@"${", string.Empty));
+                writer.WriteAttributeString("directorypath", DirectoryPath.Replace(Labels.PathCleanupPattern, string.Empty));
                 writer.WriteAttributeString("eventtype", EventType.ToString());
-                writer.WriteAttributeString("fullpath", FullPath.Replace(@"${", string.Empty));
+                writer.WriteAttributeString("fullpath", FullPath.Replace(Labels.PathCleanupPattern, string.Empty));
                 if (!string.IsNullOrEmpty(OldFullPath))
                 {
-                    writer.WriteAttributeString("oldfullpath", OldFullPath.Replace(@"${", string.Empty));
+                    writer.WriteAttributeString("oldfullpath", OldFullPath.Replace(Labels.PathCleanupPattern, string.Empty));
                 }
                 if (!string.IsNullOrEmpty(User))
                 {
