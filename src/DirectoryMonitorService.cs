@@ -150,7 +150,7 @@ internal sealed class DirectoryMonitorService : ServiceBase, ISynchronizeInvoke,
 		return this.HandleEvent(message, item, writeLog);
 	}
 
-	void EventDispatcher.MessageReceived(SoundPlayer sound, bool looping)
+	void EventDispatcher.PlaySound(SoundPlayer sound, bool looping)
 	{
 		this.HandleSoundPlayed(sound, looping);
 	}

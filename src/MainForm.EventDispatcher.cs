@@ -12,7 +12,7 @@ public sealed partial class MainForm
 		return LogEvent(message, item, showInTextBox);
 	}
 
-	void EventDispatcher.MessageReceived(SoundPlayer sound, bool looping)
+	void EventDispatcher.PlaySound(SoundPlayer sound, bool looping)
 	{
 		PlayAlertSound(sound, looping);
 	}

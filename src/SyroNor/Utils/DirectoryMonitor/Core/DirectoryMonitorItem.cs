@@ -255,7 +255,7 @@ namespace SyroNor.Utils.DirectoryMonitor.Core {
       FileSystemWatcher fileSystemWatcher = sender as FileSystemWatcher;
       var synchro = fileSystemWatcher.SynchronizingObject as EventDispatcher;
       if (synchro != null) {
-        if (Excluded(e.FullPath)) {
+        if (IsIncluded(e.FullPath)) {
           try {
             EventMessage eventMessage = new EventMessage {
               DirectoryPath = fileSystemWatcher.Path,
@@ -269,7 +269,7 @@ namespace SyroNor.Utils.DirectoryMonitor.Core {
                 this.LaunchApplication(e.FullPath, string.Empty, eventMessage.EventType, eventMessage.User);
 
                 if (this.Sound != null) {
-                  synchro.MessageReceived(this.Sound, this.LoopSound);
+                  synchro.PlaySound(this.Sound, this.LoopSound);
                 }
               }
             }
@@ -290,7 +290,7 @@ namespace SyroNor.Utils.DirectoryMonitor.Core {
     var synchro = fileSystemWatcher.SynchronizingObject as EventDispatcher;
     if (synchro != null)
     {
-        if (Excluded(e.FullPath))
+        if (IsIncluded(e.FullPath))
         {
             try
             {
@@ -311,7 +311,7 @@ namespace SyroNor.Utils.DirectoryMonitor.Core {
 
                         if (this.Sound != null)
                         {
-                            synchro.MessageReceived(this.Sound, this.LoopSound);
+                            synchro.PlaySound(this.Sound, this.LoopSound);
                         }
                     }
                 }
@@ -328,7 +328,7 @@ namespace SyroNor.Utils.DirectoryMonitor.Core {
       FileSystemWatcher fileSystemWatcher = sender as FileSystemWatcher;
       var synchro = fileSystemWatcher.SynchronizingObject as EventDispatcher;
       if (synchro != null) {
-        if (Excluded(e.FullPath)) {
+        if (IsIncluded(e.FullPath)) {
           try {
             EventMessage eventMessage = new EventMessage {
               DirectoryPath = fileSystemWatcher.Path,
@@ -342,7 +342,7 @@ namespace SyroNor.Utils.DirectoryMonitor.Core {
                 this.LaunchApplication(e.FullPath, String.Empty, eventMessage.EventType, eventMessage.User);
 
                 if (this.Sound != null) {
-                  synchro.MessageReceived(this.Sound, this.LoopSound);
+                  synchro.PlaySound(this.Sound, this.LoopSound);
                 }
               }
             }
@@ -358,7 +358,7 @@ namespace SyroNor.Utils.DirectoryMonitor.Core {
         FileSystemWatcher fileSystemWatcher = sender as FileSystemWatcher;
         var synchro = fileSystemWatcher.SynchronizingObject as EventDispatcher;
         if (synchro != null) {
-          if (Excluded(e.FullPath)) {
+          if (IsIncluded(e.FullPath)) {
             try {
               EventMessage eventMessage = new EventMessage {
                 DirectoryPath = fileSystemWatcher.Path,
@@ -372,7 +372,7 @@ namespace SyroNor.Utils.DirectoryMonitor.Core {
                   this.LaunchApplication(e.FullPath, String.Empty, eventMessage.EventType, eventMessage.User);
 
                   if (this.Sound != null) {
-                    synchro.MessageReceived(this.Sound, this.LoopSound);
+                    synchro.PlaySound(this.Sound, this.LoopSound);
                   }
                 }
               }
@@ -392,15 +392,15 @@ namespace SyroNor.Utils.DirectoryMonitor.Core {
 
       try {
         string[] pathParts = path.Split(new[] { Path.DirectorySeparatorChar }, StringSplitOptions.RemoveEmptyEntries);
-        string reportServer = pathParts[0];
+        string server = pathParts[0];
         string share = pathParts[1];
         List<NetSession502> sessions = null;
-        SessionEnumerator.EnumerateSessions(reportServer, null, out sessions);
+        SessionEnumerator.EnumerateSessions(server, null, out sessions);
 
         List<SharedFolder> shares;
-        ShareEnumerator.EnumerateShares(reportServer, null, out shares);
+        ShareEnumerator.EnumerateShares(server, null, out shares);
         List<ConnectionInfo> connections;
-        ConnectionEnumerator.EnumerateConnections(reportServer, out connections);
+        ConnectionEnumerator.EnumerateConnections(server, out connections);
 
         connections.RemoveAll(c => !c.GetNetName().Equals(share, StringComparison.OrdinalIgnoreCase) || c.GetCurrentUses() == 0 || !shares.Any(s => s.GetPath().TrimEnd('\\').Equals(c.GetPath(), StringComparison.OrdinalIgnoreCase)));
         if (connections.Count == 1) {
@@ -459,7 +459,7 @@ namespace SyroNor.Utils.DirectoryMonitor.Core {
       try {
         if (Directory.Exists(newDirectoryPath)) {
           foreach (string filePath in Directory.GetFiles(newDirectoryPath)) {
-            if (Excluded(filePath)) {
+            if (IsIncluded(filePath)) {
               EventMessage eventMessage = new EventMessage {
                 DirectoryPath = watchPath,
                 EventType = DirectoryMonitorTypes.NewFile,
@@ -472,7 +472,7 @@ namespace SyroNor.Utils.DirectoryMonitor.Core {
                   this.LaunchApplication(filePath, String.Empty, eventMessage.EventType, eventMessage.User);
 
                   if (this.Sound != null) {
-                    monitorService.MessageReceived(this.Sound, this.LoopSound);
+                    monitorService.PlaySound(this.Sound, this.LoopSound);
                   }
                 }
               }
@@ -563,7 +563,7 @@ namespace SyroNor.Utils.DirectoryMonitor.Core {
       return ip;
     }
 
-    private static bool Excluded(string filePath) {
+    private static bool IsIncluded(string filePath) {
       foreach (string filter in Config.GetExcludePatterns()) {
         if (Regex.IsMatch(filePath, Regex.Escape(filter).Replace(Labels.FilterWild, Labels.RegexWild).Replace(Labels.FilterNonDelimitedWild, Labels.Match0PlusNonDelimiterContent), RegexOptions.IgnoreCase)) {
           return false;

@@ -17,7 +17,7 @@ namespace SyroNor.Utils.DirectoryMonitor.Core
         /// <summary>
         /// Plays the folder's alert sound.
         /// </summary>
-        void MessageReceived(SoundPlayer sound, bool looping);
+        void PlaySound(SoundPlayer sound, bool looping);
 
         /// <summary>
         /// Starts the folder's command for an event.
