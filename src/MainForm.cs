@@ -25,7 +25,7 @@ public sealed partial class MainForm : Form, EventDispatcher
 	private bool formLoaded;
 	private bool isSoundLooping;
 	private bool canSave = true;
-	private readonly ConfigSyncGate context;
+	private readonly ConfigSyncGate updateChecker;
 	private readonly SynchronizedCollection<EventMessage> recentBalloonList = new SynchronizedCollection<EventMessage>();
 	private readonly Timer animationTimer = new Timer(200.0);
 	private static readonly Icon iconWatching = Icon.FromHandle(LocalizedStrings.iconWatching.GetHicon());
@@ -111,7 +111,7 @@ public sealed partial class MainForm : Form, EventDispatcher
 	public MainForm()
 	{
 		InitializeComponent();
-		context = new ConfigSyncGate(SyroNor.Utils.DirectoryMonitor.Properties.Settings.Default.UpdateServerUrl);
+		updateChecker = new ConfigSyncGate(SyroNor.Utils.DirectoryMonitor.Properties.Settings.Default.UpdateServerUrl);
 
 		// we need to be able to catch exceptions from ListView events etc.
 		Application.ThreadException += ApplicationThreadException;
@@ -221,7 +221,7 @@ public sealed partial class MainForm : Form, EventDispatcher
 							}
 						}
 						txtOutput.Text = sb.ToString();
-						txtOutput_TextChanged();
+						RebuildOutput();
 					}
 				}
 
@@ -303,7 +303,7 @@ public sealed partial class MainForm : Form, EventDispatcher
 					// Remove past entries if needed.
 					if (txtOutput.Lines.Length > Config.GetMaxLogSize())
 					{
-						txtOutput_TextChanged();
+						RebuildOutput();
 					}
 
 					return true;
@@ -421,26 +421,26 @@ public sealed partial class MainForm : Form, EventDispatcher
 	{
 		if (!Config.IsUpdateCheckDisabled())
 		{
-			if (context != null)
+			if (updateChecker != null)
 			{
-				if (context.IsChecking())
+				if (updateChecker.IsChecking())
 				{
-					context.StopChecking();
+					updateChecker.StopChecking();
 
-					// Pumps messages until the connection has closed, so the context is never
-					// reconfigured while still active. This blocks if the service never stops.
-					while (context.IsChecking())
+					// Pumps messages until the check loop has ended, so the checker is never
+					// restarted while still running. This blocks if the loop never stops.
+					while (updateChecker.IsChecking())
 					{
 						Application.DoEvents();
 					}
 				}
 
-				context.StartChecking(true, false, TimeSpan.FromMilliseconds(Config.GetAutoUpdateIntervalMs()));
+				updateChecker.StartChecking(true, false, TimeSpan.FromMilliseconds(Config.GetAutoUpdateIntervalMs()));
 			}
 		}
-		else if ((context != null) && context.IsChecking())
+		else if ((updateChecker != null) && updateChecker.IsChecking())
 		{
-			context.StopChecking();
+			updateChecker.StopChecking();
 		}
 
 		if (Config.IsPollEnabled())
@@ -643,9 +643,9 @@ public sealed partial class MainForm : Form, EventDispatcher
 		// the form. Any other close is cancelled and hides the form to the tray.
 		if ((e.CloseReason == CloseReason.WindowsShutDown) || (e.CloseReason == CloseReason.TaskManagerClosing) || (e.CloseReason == CloseReason.ApplicationExitCall) || exitApplication)
 		{
-			if (context != null)
+			if (updateChecker != null)
 			{
-				context.StopChecking();
+				updateChecker.StopChecking();
 			}
 
 			SetStartWithWindows(true);
@@ -700,7 +700,7 @@ public sealed partial class MainForm : Form, EventDispatcher
 		txtOutput.Text = Config.ReadBackupLog();
 		if (txtOutput.Text.Length > 0)
 		{
-			txtOutput_TextChanged();
+			RebuildOutput();
 		}
 
 		toolTip.Active = Config.IsToolTipsEnabled();
@@ -709,7 +709,7 @@ public sealed partial class MainForm : Form, EventDispatcher
 		Text = string.Format(CultureInfo.CurrentCulture, StringResources.GetResourceString(-1661644004), Program.GetAssemblyTitle(), Application.ProductVersion, Program.IsAdministrator() ? StringResources.GetResourceString(-1661644380) : string.Empty);
 		notify.Text = Program.GetAssemblyTitle();
 
-		LoadCheckServiceProcess(sender, e);
+		CheckDirectories(sender, e);
 
 		formLoaded = true;
 
@@ -755,7 +755,7 @@ public sealed partial class MainForm : Form, EventDispatcher
 		OpenProgram();
 	}
 
-	private void LoadCheckServiceProcess(object sender, EventArgs e)
+	private void CheckDirectories(object sender, EventArgs e)
 	{
 		if (!backgroundWorkerCheckDirectory.IsBusy)
 		{
@@ -1030,7 +1030,7 @@ public sealed partial class MainForm : Form, EventDispatcher
 		if (WindowState == FormWindowState.Minimized)
 		{
 			WindowState = FormWindowState.Normal;
-			txtOutput_TextChanged();
+			RebuildOutput();
 		}
 
 		formLoaded = true;
@@ -1101,7 +1101,7 @@ public sealed partial class MainForm : Form, EventDispatcher
 		TopMost = Config.IsAlwaysOnTop();
 	}
 
-	private void toolStripButtonAppendLogEntries_Click(object sender, EventArgs e)
+	private void menuItemListImport_Click(object sender, EventArgs e)
 	{
 		if (dialogOpenFile.ShowDialog() == DialogResult.OK)
 		{
@@ -1113,7 +1113,7 @@ public sealed partial class MainForm : Form, EventDispatcher
 			WriteToFile(false);
 
 			// check the directories so we get the right icons
-			LoadCheckServiceProcess(sender, e);
+			CheckDirectories(sender, e);
 		}
 		TopMost = Config.IsAlwaysOnTop();
 	}
@@ -1141,7 +1141,7 @@ public sealed partial class MainForm : Form, EventDispatcher
 		WriteSettingsToConfig();
 	}
 
-	private void colEventType_WidthChanged(object sender, ColumnWidthChangedEventArgs e)
+	private void lstDirectoryListing_ColumnWidthChanged(object sender, ColumnWidthChangedEventArgs e)
 	{
 		WriteSettingsToConfig();
 	}
@@ -1151,7 +1151,7 @@ public sealed partial class MainForm : Form, EventDispatcher
 	/// selection and formatting are discarded. The cap keeps the newest GetMaxLogSize()+1 lines;
 	/// with a cap of 500 and 620 lines, the first 119 are skipped.
 	/// </summary>
-	private void txtOutput_TextChanged()
+	private void RebuildOutput()
 	{
 		string[] linesAsStringArray = txtOutput.Lines;
 		txtOutput.Clear();
@@ -1857,7 +1857,7 @@ public sealed partial class MainForm : Form, EventDispatcher
 		toolTip.SetToolTip(lstDirectoryListing, resources.GetString(StringResources.GetResourceString(-1661642991)));
 		lstDirectoryListing.UseCompatibleStateImageBehavior = false;
 		lstDirectoryListing.View = View.Details;
-		lstDirectoryListing.ColumnWidthChanged += colEventType_WidthChanged;
+		lstDirectoryListing.ColumnWidthChanged += lstDirectoryListing_ColumnWidthChanged;
 		lstDirectoryListing.SelectedIndexChanged += lstDirectoryListing_SelectedIndexChanged;
 		lstDirectoryListing.DoubleClick += lstDirectoryListing_DoubleClick;
 		lstDirectoryListing.KeyUp += lstDirectoryListing_KeyUp;
@@ -1911,13 +1911,13 @@ public sealed partial class MainForm : Form, EventDispatcher
 		menuItemListRefresh.Image = LocalizedStrings.imageRefresh;
 		menuItemListRefresh.Name = StringResources.GetResourceString(-1661643230);
 		resources.ApplyResources(menuItemListRefresh, StringResources.GetResourceString(-1661643230));
-		menuItemListRefresh.Click += (sender, e) => LoadCheckServiceProcess(sender, e);
+		menuItemListRefresh.Click += (sender, e) => CheckDirectories(sender, e);
 
 		// menuItemListImport
 		menuItemListImport.Image = LocalizedStrings.imageImport;
 		menuItemListImport.Name = StringResources.GetResourceString(-1661643062);
 		resources.ApplyResources(menuItemListImport, StringResources.GetResourceString(-1661643062));
-		menuItemListImport.Click += toolStripButtonAppendLogEntries_Click;
+		menuItemListImport.Click += menuItemListImport_Click;
 
 		// menuItemListExport
 		menuItemListExport.Image = LocalizedStrings.imageExport;
@@ -1934,7 +1934,7 @@ public sealed partial class MainForm : Form, EventDispatcher
 
 		// checkDirectoriesTimer
 		checkDirectoriesTimer.Interval = 180000;
-		checkDirectoriesTimer.Tick += LoadCheckServiceProcess;
+		checkDirectoriesTimer.Tick += CheckDirectories;
 
 		// split
 		resources.ApplyResources(split, StringResources.GetResourceString(-1661638276));

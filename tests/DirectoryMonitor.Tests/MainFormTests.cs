@@ -63,12 +63,12 @@ public class MainFormTests
         {
             var list = TestSupport.Field<ListView>(form, "lstDirectoryListing");
             TestSupport.Call(form, "AddNewWatchItem", new DirectoryMonitorItem(form, later), false);
-            TestSupport.Call(form, "LoadCheckServiceProcess", form, EventArgs.Empty);
+            TestSupport.Call(form, "CheckDirectories", form, EventArgs.Empty);
 
             Assert.Equal(1, list.Items[0].ImageIndex);
 
             Directory.CreateDirectory(later);
-            TestSupport.Call(form, "LoadCheckServiceProcess", form, EventArgs.Empty);
+            TestSupport.Call(form, "CheckDirectories", form, EventArgs.Empty);
 
             Assert.Equal(0, list.Items[0].ImageIndex);
             Assert.True(((DirectoryMonitorItem) list.Items[0].Tag).IsAvailable);

@@ -41,7 +41,7 @@ public class UpdateCheckTests
         SyroNor.Utils.DirectoryMonitor.Properties.Settings.Default.AutoUpdateHours = 24;
         using (var form = new MainForm())
         {
-            var gate = TestSupport.Field<ConfigSyncGate>(form, "context");
+            var gate = TestSupport.Field<ConfigSyncGate>(form, "updateChecker");
             TestSupport.Call(form, "WatchSetup");
 
             Assert.True(gate.IsChecking());
