@@ -1653,7 +1653,7 @@ public sealed partial class MainForm : Form, EventDispatcher
 
 		// The report is written to disk before asking, so it survives even if the user declines to
 		// send it.
-		File.WriteAllText(Config.DataFilePath, exceptionMessageDump);
+		File.WriteAllText(Config.ExceptionDumpPath, exceptionMessageDump);
 
 		if (MessageBoxHelper.Show(this, string.Format(CultureInfo.CurrentCulture, LocalizedStrings.ERROR_REPORT_QUESTION_MESSAGE, ex.Message, Environment.NewLine), caption, MessageBoxButtons.YesNo, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, 0) == DialogResult.Yes)
 		{
@@ -1662,9 +1662,9 @@ public sealed partial class MainForm : Form, EventDispatcher
 			{
 				report.GetRecipients().AddAddress(StringResources.GetResourceString(-1661643293));
 				report.GetRecipients().AddAddress(StringResources.GetResourceString(-1661643388));
-				if (File.Exists(Config.ConfigFilePath))
+				if (File.Exists(Config.PreviousSessionLogPath))
 				{
-					report.GetAttachments().Add(Config.ConfigFilePath);
+					report.GetAttachments().Add(Config.PreviousSessionLogPath);
 				}
 				if (File.Exists(Config.DirectorySettingsFile))
 				{

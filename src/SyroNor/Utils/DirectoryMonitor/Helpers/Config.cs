@@ -27,8 +27,8 @@ namespace SyroNor.Utils.DirectoryMonitor.Helpers
         public static readonly string AppDataDirectory;
         public static readonly string DirectorySettingsFile;
         public static readonly string BackupLogPath;
-        public static readonly string DataFilePath;
-        public static readonly string ConfigFilePath;
+        public static readonly string ExceptionDumpPath;
+        public static readonly string PreviousSessionLogPath;
 
         static Config()
         {
@@ -38,8 +38,8 @@ namespace SyroNor.Utils.DirectoryMonitor.Helpers
                 Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "DataFiles");
             DirectorySettingsFile = Path.Combine(AppDataDirectory, "DirectorySettings.xml");
             BackupLogPath = Path.Combine(AppDataDirectory, "OutputLog.txt");
-            ConfigFilePath = Path.Combine(AppDataDirectory, "PreviousSessionLog.txt");
-            DataFilePath = Path.Combine(AppDataDirectory, "OutputLog.old.txt");
+            PreviousSessionLogPath = Path.Combine(AppDataDirectory, "PreviousSessionLog.txt");
+            ExceptionDumpPath = Path.Combine(AppDataDirectory, "OutputLog.old.txt");
             if (!Directory.Exists(AppDataDirectory))
             {
                 Directory.CreateDirectory(AppDataDirectory);
