@@ -214,10 +214,10 @@ public sealed class MonitorItemEditor : Form
 
    private void toggleImpersonateFields()
    {
-      string directiroyPath = this.directoryPathTextbox.Text;
+      string directoryPath = this.directoryPathTextbox.Text;
       // True for UNC paths such as \\server\share on Windows. Only such paths enable the
       // event-user option and the username and password fields.
-      bool val = directiroyPath.StartsWith(System.IO.Path.DirectorySeparatorChar.ToString() + System.IO.Path.DirectorySeparatorChar, StringComparison.Ordinal);
+      bool val = directoryPath.StartsWith(System.IO.Path.DirectorySeparatorChar.ToString() + System.IO.Path.DirectorySeparatorChar, StringComparison.Ordinal);
 
       includeEventUserCheckbox.Enabled =
       executeUsernameTextbox.Enabled =

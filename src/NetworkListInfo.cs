@@ -10,10 +10,10 @@ public sealed class NetworkConnectionWrapper
     /// Every getter reads through to this connection on each call. Results are current at call
     /// time, and nothing is cached.
     /// </summary>
-    private INetworkConnection INetwork;
+    private INetworkConnection network;
     internal NetworkConnectionWrapper(INetworkConnection network)
     {
-        INetwork = network;
+        this.network = network;
     }
 
     /// <summary>
@@ -23,7 +23,7 @@ public sealed class NetworkConnectionWrapper
     {
         // Each call wraps the network in a new NetworkDetails object, so two calls never return
         // the same instance.
-        return new NetworkDetails(INetwork.GetNetwork());
+        return new NetworkDetails(network.GetNetwork());
     }
 
     /// <summary>
@@ -31,7 +31,7 @@ public sealed class NetworkConnectionWrapper
     /// </summary>
     public Guid GetAdapterId()
     {
-        return INetwork.GetAdapterId();
+        return network.GetAdapterId();
     }
 
     /// <summary>
@@ -39,7 +39,7 @@ public sealed class NetworkConnectionWrapper
     /// </summary>
     public Guid GetConnectionId()
     {
-        return INetwork.GetConnectionId();
+        return network.GetConnectionId();
     }
 
     /// <summary>
@@ -47,7 +47,7 @@ public sealed class NetworkConnectionWrapper
     /// </summary>
     public NetworkConnectivity GetConnectivity()
     {
-        return INetwork.GetConnectivity();
+        return network.GetConnectivity();
     }
 
     /// <summary>
@@ -55,7 +55,7 @@ public sealed class NetworkConnectionWrapper
     /// </summary>
     public NetworkDomainType GetDomainType()
     {
-        return INetwork.GetDomainType();
+        return network.GetDomainType();
     }
 
     /// <summary>
@@ -63,7 +63,7 @@ public sealed class NetworkConnectionWrapper
     /// </summary>
     public bool IsInternetConnected()
     {
-        return INetwork.IsConnectedToInternet;
+        return network.IsConnectedToInternet;
     }
 
     /// <summary>
@@ -71,7 +71,7 @@ public sealed class NetworkConnectionWrapper
     /// </summary>
     public bool IsConnected()
     {
-        return INetwork.IsConnected;
+        return network.IsConnected;
     }
 }
 
@@ -83,13 +83,13 @@ public sealed class NetworkChangedEventArgs : EventArgs
     /// </summary>
     internal NetworkChangedEventArgs(NetworkObject value)
     {
-        SetChanged(value);
+        SetNetwork(value);
     }
     public NetworkObject GetNetwork()
     {
         return network;
     }
-    private void SetChanged(NetworkObject value)
+    private void SetNetwork(NetworkObject value)
     {
         network = value;
     }

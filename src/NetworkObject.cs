@@ -2,53 +2,53 @@ using System;
 
 public struct NetworkObject
 {
-  IntPtr hdevice;
+  IntPtr handle;
 
-  uint channel;
+  uint flags;
 
-  IntPtr hdriverLog;
-  IntPtr hdeviceLog;
-  int ret_code;
-  ResourceOwner return_status;
+  IntPtr pointer;
+  IntPtr context;
+  int kind;
+  ResourceOwner owner;
 
-  internal NetworkObject(IntPtr hdev, uint chan, IntPtr hdl, IntPtr hdd, int ret, ResourceOwner rstat)
+  internal NetworkObject(IntPtr handle, uint flags, IntPtr pointer, IntPtr context, int kind, ResourceOwner owner)
   {
-    hdevice = hdev;
-    channel = chan;
-    hdriverLog = hdl;
-    hdeviceLog = hdd;
-    ret_code = ret;
-    return_status = rstat;
+    this.handle = handle;
+    this.flags = flags;
+    this.pointer = pointer;
+    this.context = context;
+    this.kind = kind;
+    this.owner = owner;
   }
 
   public IntPtr GetHandle()
   {
-    return hdevice;
+    return handle;
   }
 
   public uint GetFlags()
   {
-    return channel;
+    return flags;
   }
 
   public IntPtr GetPointer()
   {
-    return hdriverLog;
+    return pointer;
   }
 
   public IntPtr GetContext()
   {
-    return hdeviceLog;
+    return context;
   }
 
   public int GetKind()
   {
-    return ret_code;
+    return kind;
   }
 
   public ResourceOwner GetOwner()
   {
-    return return_status;
+    return owner;
   }
 
   public static bool operator ==(NetworkObject leftEvent, NetworkObject rightEvent)

@@ -9,7 +9,7 @@ public sealed class ThumbnailToolBar : IDisposable
     #region Private Fields
     private ThumbButton nativeButton;
     private EventHandler<WindowEventArgs> clicked;
-    private bool isInitialized;
+    private bool isInitializing;
     private Icon icon;
     private string tooltip;
     private bool interactive;
@@ -36,7 +36,7 @@ public sealed class ThumbnailToolBar : IDisposable
     {
         // While this is true, UpdateButtons returns at once. The setters below can then run before
         // nativeButton exists without ToNativeButton touching a null field.
-        isInitialized = true;
+        isInitializing = true;
 
         // Set the ID for this button
         SetId(id_counter);
@@ -60,7 +60,7 @@ public sealed class ThumbnailToolBar : IDisposable
 
         // Cleared only after nativeButton is created, so later property changes reach the taskbar
         // once the button is attached.
-        isInitialized = false;
+        isInitializing = false;
     }
     #endregion
 
@@ -395,7 +395,7 @@ public sealed class ThumbnailToolBar : IDisposable
     internal void UpdateButtons()
     {
         // Update only at runtime and not during initializing
-        if (isInitialized || !IsAttached())
+        if (isInitializing || !IsAttached())
         {
             return;
         }
