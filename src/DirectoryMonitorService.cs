@@ -194,7 +194,6 @@ internal sealed class DirectoryMonitorService : ServiceBase, ISynchronizeInvoke,
 			if (!string.IsNullOrEmpty(text))
 			{
 				LogManager.GetLogger().Debug(text);
-				Config.IsCleanupLogEnabled();
 				if (writeLog && !directoryMonitorItem.ExecuteNoLog)
 				{
 					Config.WriteLogFile(Config.BackupLogPath, text, true);
