@@ -1156,9 +1156,9 @@ public sealed partial class MainForm : Form, EventDispatcher
 		string[] linesAsStringArray = txtOutput.Lines;
 		txtOutput.Clear();
 
-		var countHelper = 0;
-		var beginningTimeStamp = false;
-		var haltingProcess = Stopwatch.StartNew();
+		var linesDone = 0;
+		var slowWarningShown = false;
+		var rebuildTime = Stopwatch.StartNew();
 		// The warning shows only once until the log is cleared, because canSave is reset only by
 		// the clear command.
 		if (linesAsStringArray.Length > (Config.GetMaxLogSize() + 1))
@@ -1177,7 +1177,7 @@ public sealed partial class MainForm : Form, EventDispatcher
 				if (!string.IsNullOrEmpty(thisString))
 				{
 					// Only the last lines are formatted, since formatting is expensive
-					if (linesAsStringArray.Length <= 80 || (linesAsStringArray.Length - countHelper <= 81))
+					if (linesAsStringArray.Length <= 80 || (linesAsStringArray.Length - linesDone <= 81))
 					{
 						// Parsing depends on the line layout written by LogEvent. A line missing
 						// the expected separators throws here, and the catch below then empties
@@ -1235,18 +1235,18 @@ public sealed partial class MainForm : Form, EventDispatcher
 					}
 				}
 
-				countHelper++;
+				linesDone++;
 
 				// After 20 seconds the user is warned once; after 60 seconds the rebuild stops,
 				// leaving only the lines written so far.
-				if (haltingProcess.Elapsed.TotalSeconds > 20 && beginningTimeStamp == false)
+				if (rebuildTime.Elapsed.TotalSeconds > 20 && slowWarningShown == false)
 				{
-					beginningTimeStamp = true;
+					slowWarningShown = true;
 					ShowNotification(LocalizedStrings.ERROR_LOG_ENTRIES_SLOW_MESSAGE, LocalizedStrings.ERROR_LOG_ENTRIES_SLOW_CAPTION, MessageSeverity.Warning, false);
 				}
-				else if (haltingProcess.Elapsed.TotalSeconds > 60)
+				else if (rebuildTime.Elapsed.TotalSeconds > 60)
 				{
-					ShowNotification(string.Format(CultureInfo.CurrentCulture, LocalizedStrings.ERROR_LOG_ENTRIES_SLOW_HALT_MESSAGE, countHelper, linesAsStringArray.Length), LocalizedStrings.ERROR_LOG_ENTRIES_SLOW_HALT_CAPTION, MessageSeverity.Warning, false);
+					ShowNotification(string.Format(CultureInfo.CurrentCulture, LocalizedStrings.ERROR_LOG_ENTRIES_SLOW_HALT_MESSAGE, linesDone, linesAsStringArray.Length), LocalizedStrings.ERROR_LOG_ENTRIES_SLOW_HALT_CAPTION, MessageSeverity.Warning, false);
 					break;
 				}
 			}
@@ -1256,7 +1256,7 @@ public sealed partial class MainForm : Form, EventDispatcher
 			ShowNotification(string.Format(CultureInfo.CurrentCulture, LocalizedStrings.ERROR_DISPLAY_LINES_MESSAGE, ex.Message), LocalizedStrings.APPLICATION_CAPTION, MessageSeverity.Error, false);
 			txtOutput.Clear();
 		}
-		haltingProcess.Stop();
+		rebuildTime.Stop();
 		txtOutput.SelectionStart = txtOutput.Text.Length;
 		try
 		{
